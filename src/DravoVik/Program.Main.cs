@@ -11,7 +11,9 @@ namespace DravoVik
         {
             Application.EnableVisualStyles();
             Application.SetCompatibleTextRenderingDefault(false);
+#if !NETFRAMEWORK
             Application.SetHighDpiMode(HighDpiMode.SystemAware);
+#endif
         }
     }
 }
