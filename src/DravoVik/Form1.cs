@@ -177,6 +177,7 @@ namespace DravoVik
                 {
                     UpdateMarkdownPreview();
                     UpdateOutline();  // 添加大纲更新
+                    ApplySyntaxHighlighting();
                 }
             };
         }
