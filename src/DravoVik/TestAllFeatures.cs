@@ -42,7 +42,7 @@ public static class TestAllFeatures
                 form.TestMarkdownPreview("# Test Document\n\n## Section 1\n\nThis is a **test** document to verify all features work correctly.\n\n- Feature 1\n- Feature 2\n- Feature 3\n\n```csharp\n// Sample code\nConsole.WriteLine(\"Hello World\");\n```");
                 
                 // Wait a bit to see if everything works
-                await Task.Delay(1000);
+                await Task.Delay(1000).ConfigureAwait(false);
                 Console.WriteLine("Application is ready for use!");
                 
                 // Note: We don't call form.Show() or Application.Run() to avoid opening UI windows
