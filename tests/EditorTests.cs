@@ -1,3 +1,4 @@
+using System.Drawing;
 using Microsoft.AspNetCore.Components.WebView.WindowsForms;
 
 namespace DravoVik.Tests
@@ -7,7 +8,7 @@ namespace DravoVik.Tests
         [Fact]
         public void StartsWithTheWelcomeTextAndItsOutline()
         {
-            using var form = new Form1(null);
+            using var form = Ui.Editor();
             Ui.Pump(1300);
 
             Assert.StartsWith("# 欢迎使用 Markdown 编辑器", Ui.Get<RichTextBox>(form, "markdown_text").Text);
@@ -20,7 +21,7 @@ namespace DravoVik.Tests
         [Fact]
         public void PreviewFollowsTheTextASecondAfterAnEdit()
         {
-            using var form = new Form1(null);
+            using var form = Ui.Editor();
             var appState = Ui.Get<AppState>(form, "appState");
             var webView = Ui.Get<BlazorWebView>(form, "blazorWebView");
 
@@ -31,5 +32,64 @@ namespace DravoVik.Tests
             Assert.Contains("<h1 id=\"fresh-heading\">Fresh heading</h1>", appState.MarkdownHtml);
             Assert.Contains("<div id=\"app\"><h1 id=\"fresh-heading\">Fresh heading</h1>", webView.Controls[0].Text);
         }
+
+        [Fact]
+        public void StatusBarShowsLineColumnCharactersAndTheModifiedMark()
+        {
+            using var form = Ui.Editor();
+            var text = Ui.Get<RichTextBox>(form, "markdown_text");
+
+            text.Text = "# T\nabc\nxyz";
+            text.SelectionStart = 6;
+            text.SelectedText = "d";
+
+            Assert.Equal($"{LanguageManager.GetText("Status_Line")}: 2/3  {LanguageManager.GetText("Status_Column")}: 4  " +
+                $"{LanguageManager.GetText("Status_Characters")}: 12  *", Ui.Get<ToolStripStatusLabel>(form, "toolStripStatusLabel1").Text);
+        }
+
+        [Fact]
+        public void OutlineNestsHeadingsByLevel()
+        {
+            using var form = Ui.Editor();
+            Ui.Get<RichTextBox>(form, "markdown_text").Text = "# A\n## B\n### C\n## D\n#### E\n## F\n  # G\n### H\n### I\n#nope";
+
+            Ui.Call(form, "UpdateOutline");
+
+            // B goes deeper, D climbs back under A, E skips a level, F climbs two, G starts again.
+            Assert.Equal("A(B(C) D(E) F) G(H I)", Describe(Ui.Get<TreeView>(form, "markdown_tree").Nodes));
+        }
+
+        [Fact]
+        public void ClickingAnOutlineNodeMovesTheCaretToItsLine()
+        {
+            using var form = Ui.Editor();
+            var text = Ui.Get<RichTextBox>(form, "markdown_text");
+            text.Text = "# A\n\ntext\n## B";
+            Ui.Call(form, "UpdateOutline");
+
+            var node = Ui.Get<TreeView>(form, "markdown_tree").Nodes[0].Nodes[0];
+            Ui.Call(form, "markdown_tree_NodeMouseClick", null, new TreeNodeMouseClickEventArgs(node, MouseButtons.Left, 1, 0, 0));
+
+            Assert.Equal(10, text.SelectionStart);
+        }
+
+        [Fact]
+        public void HighlightingColoursHeadingsAndListsAfterThePause()
+        {
+            using var form = Ui.Editor();
+            var text = Ui.Get<RichTextBox>(form, "markdown_text");
+            text.Text = "# Title\n\n- item";
+            Ui.Pump(1300);
+
+            text.Select(2, 5);
+            Assert.Equal(Color.Blue.ToArgb(), text.SelectionColor.ToArgb());
+            Assert.True(text.SelectionFont.Bold);
+            text.Select(11, 4);
+            Assert.Equal(Color.DarkMagenta.ToArgb(), text.SelectionColor.ToArgb());
+            Assert.False(text.SelectionFont.Bold);
+        }
+
+        private static string Describe(TreeNodeCollection nodes) =>
+            string.Join(" ", nodes.Cast<TreeNode>().Select(n => n.Nodes.Count == 0 ? n.Text : $"{n.Text}({Describe(n.Nodes)})"));
     }
 }

@@ -17,6 +17,14 @@ namespace DravoVik.Tests
 
         public static object? CallStatic(Type type, string name, params object?[] args) => type.GetMethod(name, All)!.Invoke(null, args);
 
+        /// <summary>Creates the editor window as Program does, with its preview timer stopped when it is disposed.</summary>
+        public static Form1 Editor(string? fileToOpen = null)
+        {
+            var form = new Form1(fileToOpen);
+            form.Disposed += (s, e) => Get<System.Windows.Forms.Timer>(form, "updateTimer").Stop();
+            return form;
+        }
+
         /// <summary>Processes messages and timers for the given time.</summary>
         public static void Pump(int milliseconds)
         {
