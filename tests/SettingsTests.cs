@@ -43,6 +43,7 @@ namespace DravoVik.Tests
             string system = CultureInfo.CurrentUICulture.Name.StartsWith("zh") ? "zh-CN" : "en-US";
             try
             {
+                Directory.CreateDirectory(Path.GetDirectoryName(ConfigPath)!);
                 File.WriteAllText(ConfigPath, "zh-CN\n");
                 Reload();
                 Assert.Equal("zh-CN", LanguageManager.CurrentLanguage);
