@@ -98,6 +98,16 @@ namespace DravoVik.Tests
         }
 
         [Fact]
+        public void TheReplaceRowShowsInsideItsPanelWithoutCoveringFindNext()
+        {
+            Open("text", "replaceToolStripMenuItem");
+            var panel = Ui.Get<Panel>(dialog, "replacePanel");
+
+            Assert.True(panel.ClientRectangle.Contains(Ui.Get<TextBox>(dialog, "txtReplace").Bounds));
+            Assert.False(panel.Bounds.IntersectsWith(Ui.Get<Button>(dialog, "btnFindNext").Bounds));
+        }
+
+        [Fact]
         public void ReplaceOnlyReplacesASelectionEqualToTheSearchText()
         {
             Open("cat dog cat", "replaceToolStripMenuItem");

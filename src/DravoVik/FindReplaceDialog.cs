@@ -79,13 +79,13 @@ namespace DravoVik
             lblReplace = new Label
             {
                 Text = "Replace with:",
-                Location = new Point(10, 45),
+                Location = new Point(10, 5),
                 Size = new Size(80, 20)
             };
 
             txtReplace = new TextBox
             {
-                Location = new Point(100, 42),
+                Location = new Point(100, 2),
                 Size = new Size(240, 23)
             };
 
@@ -93,7 +93,7 @@ namespace DravoVik
             replacePanel = new Panel
             {
                 Location = new Point(0, 40),
-                Size = new Size(450, 35),
+                Size = new Size(340, 35),
             };
 
             replacePanel.Controls.Add(lblReplace);
