@@ -7,7 +7,6 @@
 using System.Reflection;
 using System.Windows.Forms;
 using Microsoft.AspNetCore.Components;
-using Microsoft.AspNetCore.Components.WebView.WindowsForms;
 
 namespace Microsoft.AspNetCore.Components.WebView.WindowsForms
 {
