@@ -2,8 +2,8 @@
  * Stand-in for the Blazor component model (Microsoft.AspNetCore.Components, .Rendering and .Web),
  * whose packages serve no .NET Framework 4.8 build. It holds only what DravoVik and the code
  * generated from BlazorApp.razor call. RenderTreeBuilder writes the HTML of the calls it receives
- * (attribute values encoded, a MarkupString as it is), and StateHasChanged has the host render the component
- * again.
+ * (attribute values encoded, a MarkupString as it is), and StateHasChanged has the host render
+ * the component again.
  */
 using System.Net;
 using System.Text;
@@ -51,8 +51,6 @@ namespace Microsoft.AspNetCore.Components
         public string Value { get; }
 
         public static explicit operator MarkupString(string value) => new MarkupString(value);
-
-        public override string ToString() => Value ?? string.Empty;
     }
 
     [AttributeUsage(AttributeTargets.Property)]
@@ -63,9 +61,9 @@ namespace Microsoft.AspNetCore.Components
     [AttributeUsage(AttributeTargets.Class, AllowMultiple = true)]
     public sealed class RouteAttribute : Attribute
     {
-        public RouteAttribute(string template) => Template = template;
-
-        public string Template { get; }
+        public RouteAttribute(string template)
+        {
+        }
     }
 }
 
