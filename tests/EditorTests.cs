@@ -21,7 +21,11 @@ namespace DravoVik.Tests
         [Fact]
         public void PreviewFollowsTheTextASecondAfterAnEdit()
         {
+            // Started from another folder, as a shell does with a file argument.
+            string folder = Environment.CurrentDirectory;
+            Environment.CurrentDirectory = Path.GetTempPath();
             using var form = Ui.Editor();
+            Environment.CurrentDirectory = folder;
             var appState = Ui.Get<AppState>(form, "appState");
             var webView = Ui.Get<BlazorWebView>(form, "blazorWebView");
 
@@ -31,6 +35,7 @@ namespace DravoVik.Tests
 
             Assert.Contains("<h1 id=\"fresh-heading\">Fresh heading</h1>", appState.MarkdownHtml);
             Assert.Contains("<div id=\"app\"><h1 id=\"fresh-heading\">Fresh heading</h1>", webView.Controls[0].Text);
+            Assert.True(File.Exists(webView.HostPage));
         }
 
         [Fact]
@@ -57,20 +62,28 @@ namespace DravoVik.Tests
 
             // B goes deeper, D climbs back under A, E skips a level, F climbs two, G starts again.
             Assert.Equal("A(B(C) D(E) F) G(H I)", Describe(Ui.Get<TreeView>(form, "markdown_tree").Nodes));
+
+            // Without a level-1 heading the first heading is a root.
+            Ui.Get<RichTextBox>(form, "markdown_text").Text = "## A\n### B\n### C";
+            Ui.Call(form, "UpdateOutline");
+            Assert.Equal("A(B C)", Describe(Ui.Get<TreeView>(form, "markdown_tree").Nodes));
         }
 
         [Fact]
         public void ClickingAnOutlineNodeMovesTheCaretToItsLine()
         {
             using var form = Ui.Editor();
+            form.Show();
             var text = Ui.Get<RichTextBox>(form, "markdown_text");
-            text.Text = "# A\n\ntext\n## B";
+            // The paragraph wraps on screen; the caret still goes to the heading's own line.
+            string paragraph = string.Concat(Enumerable.Repeat("text ", 100));
+            text.Text = "# A\n\n" + paragraph + "\n## B";
             Ui.Call(form, "UpdateOutline");
 
             var node = Ui.Get<TreeView>(form, "markdown_tree").Nodes[0].Nodes[0];
             Ui.Call(form, "markdown_tree_NodeMouseClick", null, new TreeNodeMouseClickEventArgs(node, MouseButtons.Left, 1, 0, 0));
 
-            Assert.Equal(10, text.SelectionStart);
+            Assert.Equal(6 + paragraph.Length, text.SelectionStart);
         }
 
         [Fact]

@@ -41,7 +41,7 @@ namespace DravoVik.Tests
         public void TestAllFeaturesRunsToItsEnd()
         {
             string output = "";
-            var thread = new Thread(() => output = Ui.Console(() => TestAllFeatures.Main(new string[0]).Wait())) { IsBackground = true };
+            var thread = new Thread(() => output = Ui.Console(() => TestAllFeatures.Main(new string[0]))) { IsBackground = true };
             thread.SetApartmentState(ApartmentState.STA);
             thread.Start();
 

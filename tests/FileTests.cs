@@ -80,6 +80,7 @@ namespace DravoVik.Tests
         {
             string path = Write("dropped.md", "# Dropped");
             using var form = Ui.Editor();
+            Ui.Get<RichTextBox>(form, "markdown_text").Text = "changed";
             var files = new DataObject(DataFormats.FileDrop, new[] { path });
             var enter = new DragEventArgs(files, 0, 0, 0, DragDropEffects.Copy, DragDropEffects.None);
             var textEnter = new DragEventArgs(new DataObject(DataFormats.Text, "x"), 0, 0, 0, DragDropEffects.Copy, DragDropEffects.None);
@@ -89,7 +90,7 @@ namespace DravoVik.Tests
             Assert.Equal(DragDropEffects.Copy, enter.Effect);
             Assert.Equal(DragDropEffects.None, textEnter.Effect);
 
-            // The welcome text counts as modified, so the drop asks first; No opens without saving.
+            // The edited text asks first; No opens without saving.
             var boxes = Ui.Answer(() => Ui.Call(form, "Form1_DragDrop", form, enter), DialogResult.No);
 
             Assert.Single(boxes);

@@ -78,6 +78,17 @@ namespace DravoVik.Tests
         }
 
         [Fact]
+        public void AWholeWordSearchGoesPastManyRejectedHits()
+        {
+            Open(string.Concat(Enumerable.Repeat("cats ", 100000)) + "cat");
+            Check("chkWholeWord");
+
+            Click("btnFind", "cat");
+
+            Assert.Equal(500000, text.SelectionStart);
+        }
+
+        [Fact]
         public void EmptySearchTextAsksForIt()
         {
             Open("text");

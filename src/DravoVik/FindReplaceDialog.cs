@@ -218,6 +218,7 @@ namespace DravoVik
             // After a hit at 7 the next search starts at 8, so overlapping hits are found: "aa" in
             // "aaa" selects 0, then 1. The clamp keeps IndexOf from throwing if the text shrank
             // since the last hit.
+            search:
             int startIndex = lastFoundIndex >= 0 ? lastFoundIndex + 1 : targetTextBox.SelectionStart;
             if (startIndex > content.Length) startIndex = content.Length;
 
@@ -263,10 +264,9 @@ namespace DravoVik
                     if (!wordBoundaryBefore || !wordBoundaryAfter)
                     {
                         lastFoundIndex = index;
-                        // Setting lastFoundIndex first makes the nested call resume one character
-                        // past the rejected hit; each rejection adds one level of nesting.
-                        BtnFindNext_Click(sender, e); // Recursive to SearchNext
-                        return;
+                        // Setting lastFoundIndex first makes the search resume one character past
+                        // the rejected hit, in a loop rather than a nested call per rejection.
+                        goto search;
                     }
                 }
 
@@ -307,9 +307,10 @@ namespace DravoVik
                 // 選択テキストが検索対象と一致する場合のみ置換
                 if (targetTextBox.SelectedText.Equals(txtFind.Text, comparison))
                 {
-                    // Replaces just the selected range; the following Find Next resumes from
-                    // lastFoundIndex + 1, measured in the updated text.
+                    // Replaces just the selected range; the following Find Next resumes after
+                    // the inserted text, so a replacement that contains the search text is skipped.
                     targetTextBox.SelectedText = txtReplace.Text;
+                    lastFoundIndex = targetTextBox.SelectionStart - 1;
 
                     // 置換後、自動的に次の出現箇所を検索
                     BtnFindNext_Click(sender, e);

@@ -28,8 +28,8 @@ namespace DravoVik
         /// </summary>
         private string currentFilePath = string.Empty;
         /// <summary>
-        /// Set by every TextChanged, including programmatic ones, and cleared only after a
-        /// successful open, save or new document.
+        /// Set by every TextChanged, including programmatic ones, and cleared only after the
+        /// welcome text or a successful open, save or new document.
         /// </summary>
         private bool isModified = false;
         /// <summary>
@@ -115,8 +115,8 @@ namespace DravoVik
         }
         
         /// <summary>
-        /// The HostPage is resolved against the process working directory at the moment this runs,
-        /// not against the executable's folder.
+        /// The HostPage is resolved against the executable's folder, so a start from another
+        /// working directory still finds it.
         /// </summary>
         private void InitializeBlazorWebView()
         {
@@ -130,7 +130,7 @@ namespace DravoVik
             markdown_view.Controls.Add(blazorWebView);
 
             // 设置WebView的配置
-            blazorWebView.HostPage = Path.Combine(Environment.CurrentDirectory, "wwwroot", "index.html");
+            blazorWebView.HostPage = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "wwwroot", "index.html");
 
 
             // 添加服务
@@ -183,12 +183,15 @@ namespace DravoVik
         }
 
         /// <summary>
-        /// Setting Text raises TextChanged, which marks the text modified and starts the timer.
+        /// Setting Text raises TextChanged, which marks the text modified and starts the timer; the
+        /// welcome text is not the user's, so the flag is cleared again.
         /// </summary>
         private void InitializeEditor()
         {
             // 设置初始文本
             markdown_text.Text = "# 欢迎使用 Markdown 编辑器\n\n## 功能介绍\n\n- 实时预览\n- 语法高亮\n- 大纲显示\n- 文件操作\n\n### 开始编辑\n\n请开始你的 Markdown 写作之旅...";
+            isModified = false;
+            UpdateStatusBar();
         }
 
         /// <summary>
@@ -447,12 +450,17 @@ namespace DravoVik
                             // 处理子标题
                             if (level > currentLevel)
                             {
-                                // A deeper heading is attached only when a parent is on the stack,
-                                // and levels may skip: "###" right after "#" nests directly under
-                                // it.
+                                // A deeper heading goes under the parent on the stack, or becomes a
+                                // root node when there is none, and levels may skip: "###" right
+                                // after "#" nests directly under it.
                                 if (nodeStack.Count > 0)
                                 {
                                     nodeStack.Peek().Nodes.Add(node);
+                                    nodeStack.Push(node);
+                                }
+                                else
+                                {
+                                    markdown_tree.Nodes.Add(node);
                                     nodeStack.Push(node);
                                 }
                             }
@@ -509,8 +517,7 @@ namespace DravoVik
                             }
                         }
 
-                        // Recorded even when the node was not attached, and it steers the
-                        // comparison for the next heading.
+                        // Steers the comparison for the next heading.
                         currentLevel = level;
                     }
                 }
@@ -521,8 +528,8 @@ namespace DravoVik
         }
 
         /// <summary>
-        /// Tag holds the line index stored when the outline was last rebuilt; a negative character
-        /// position from GetFirstCharIndexFromLine is ignored.
+        /// Tag holds the line index stored when the outline was last rebuilt. The position counts the
+        /// text's own lines and their line breaks, not the wrapped lines on screen.
         /// </summary>
         private void markdown_tree_NodeMouseClick(object sender, TreeNodeMouseClickEventArgs e)
         {
@@ -530,7 +537,7 @@ namespace DravoVik
             if (e.Node.Tag is int lineIndex)
             {
                 // 滚动到该行
-                int pos = markdown_text.GetFirstCharIndexFromLine(lineIndex);
+                int pos = markdown_text.Lines.Take(lineIndex).Sum(line => line.Length + 1);
                 if (pos >= 0)
                 {
                     markdown_text.SelectionStart = pos;
@@ -567,7 +574,7 @@ namespace DravoVik
             if (htmlTemplateCache != null)
                 return htmlTemplateCache;
                 
-            // Resolved against the working directory, like the web view's host page.
+            // Resolved against the working directory, unlike the web view's host page.
             string templatePath = Path.Combine(Environment.CurrentDirectory, "res", "markdown-template.html");
             if (File.Exists(templatePath))
             {

@@ -11,7 +11,7 @@ namespace DravoVik;
 public static class TestAllFeatures
 {
     [STAThread]
-    public static async Task Main(string[] args)
+    public static void Main(string[] args)
     {
         Console.WriteLine("Starting DravoVik TestAllFeatures...");
         Console.WriteLine($"Current directory: {Environment.CurrentDirectory}");
@@ -42,7 +42,7 @@ public static class TestAllFeatures
                 form.TestMarkdownPreview("# Test Document\n\n## Section 1\n\nThis is a **test** document to verify all features work correctly.\n\n- Feature 1\n- Feature 2\n- Feature 3\n\n```csharp\n// Sample code\nConsole.WriteLine(\"Hello World\");\n```");
                 
                 // Wait a bit to see if everything works
-                await Task.Delay(1000).ConfigureAwait(false);
+                Task.Delay(1000).Wait();
                 Console.WriteLine("Application is ready for use!");
                 
                 // Note: We don't call form.Show() or Application.Run() to avoid opening UI windows
