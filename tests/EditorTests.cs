@@ -50,6 +50,13 @@ namespace DravoVik.Tests
 
             Assert.Equal($"{LanguageManager.GetText("Status_Line")}: 2/3  {LanguageManager.GetText("Status_Column")}: 4  " +
                 $"{LanguageManager.GetText("Status_Characters")}: 12  *", Ui.Get<ToolStripStatusLabel>(form, "toolStripStatusLabel1").Text);
+
+            // A paragraph that wraps on screen is still one line.
+            form.Show();
+            text.Text = string.Concat(Enumerable.Repeat("text ", 100)) + "\nxy";
+            text.SelectionStart = text.TextLength;
+            Assert.StartsWith($"{LanguageManager.GetText("Status_Line")}: 2/2  {LanguageManager.GetText("Status_Column")}: 3  ",
+                Ui.Get<ToolStripStatusLabel>(form, "toolStripStatusLabel1").Text);
         }
 
         [Fact]

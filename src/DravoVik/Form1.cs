@@ -551,8 +551,10 @@ namespace DravoVik
 
         private void UpdateStatusBar()
         {
-            int line = markdown_text.GetLineFromCharIndex(markdown_text.SelectionStart) + 1;
-            int column = markdown_text.SelectionStart - markdown_text.GetFirstCharIndexOfCurrentLine() + 1;
+            // Counted in the text's own lines, like the total, not in the wrapped lines on screen.
+            string before = markdown_text.Text.Substring(0, markdown_text.SelectionStart);
+            int line = before.Count(c => c == '\n') + 1;
+            int column = before.Length - before.LastIndexOf('\n');
             int totalLines = markdown_text.Lines.Length;
             int totalChars = markdown_text.TextLength;
             string status = isModified ? 
