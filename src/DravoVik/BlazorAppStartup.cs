@@ -30,8 +30,7 @@ namespace DravoVik
             appBuilder.RootComponents.Add<BlazorApp>("#app");
             appBuilder.RootComponents.Add<HeadOutlet>("head::after");
 
-            var app = appBuilder.Build();
-            return app;
+            return appBuilder.Build();
         }
     }
 
