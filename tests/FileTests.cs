@@ -50,7 +50,7 @@ namespace DravoVik.Tests
             Assert.EndsWith(LanguageManager.GetText("Status_Saved"), Ui.Get<ToolStripStatusLabel>(form, "toolStripStatusLabel1").Text);
             Assert.Equal(Title("doc.md"), form.Text);
 
-            var boxes = Ui.Answer(() => Ui.Get<ToolStripMenuItem>(form, "NewFiileToolStripMenuItem").PerformClick());
+            var boxes = Ui.Answer(() => Ui.Get<ToolStripMenuItem>(form, "NewFileToolStripMenuItem").PerformClick());
 
             Assert.Empty(boxes);
             Assert.Equal("", Ui.Get<RichTextBox>(form, "markdown_text").Text);
@@ -63,7 +63,7 @@ namespace DravoVik.Tests
             string path = Write("doc.md", "old");
             using var form = Start(path);
             var text = Ui.Get<RichTextBox>(form, "markdown_text");
-            var newFile = Ui.Get<ToolStripMenuItem>(form, "NewFiileToolStripMenuItem");
+            var newFile = Ui.Get<ToolStripMenuItem>(form, "NewFileToolStripMenuItem");
             text.Text = "changed";
 
             var boxes = Ui.Answer(newFile.PerformClick, DialogResult.Cancel);

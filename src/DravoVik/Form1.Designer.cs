@@ -34,7 +34,7 @@ namespace DravoVik
             toolStripStatusLabel1 = new ToolStripStatusLabel();
             menuStrip1 = new MenuStrip();
             FileToolStripMenuItem = new ToolStripMenuItem();
-            NewFiileToolStripMenuItem = new ToolStripMenuItem();
+            NewFileToolStripMenuItem = new ToolStripMenuItem();
             openFileToolStripMenuItem = new ToolStripMenuItem();
             saveFileToolStripMenuItem = new ToolStripMenuItem();
             saveAsToolStripMenuItem = new ToolStripMenuItem();
@@ -101,18 +101,18 @@ namespace DravoVik
             // 
             // FileToolStripMenuItem
             // 
-            FileToolStripMenuItem.DropDownItems.AddRange(new ToolStripItem[] { NewFiileToolStripMenuItem, openFileToolStripMenuItem, saveFileToolStripMenuItem, saveAsToolStripMenuItem, settingsToolStripMenuItem, exitToolStripMenuItem });
+            FileToolStripMenuItem.DropDownItems.AddRange(new ToolStripItem[] { NewFileToolStripMenuItem, openFileToolStripMenuItem, saveFileToolStripMenuItem, saveAsToolStripMenuItem, settingsToolStripMenuItem, exitToolStripMenuItem });
             FileToolStripMenuItem.Name = "FileToolStripMenuItem";
             FileToolStripMenuItem.Size = new Size(44, 21);
             FileToolStripMenuItem.Text = "文件";
             // 
-            // NewFiileToolStripMenuItem
+            // NewFileToolStripMenuItem
             // 
-            NewFiileToolStripMenuItem.Name = "NewFiileToolStripMenuItem";
-            NewFiileToolStripMenuItem.ShortcutKeys = Keys.Control | Keys.N;
-            NewFiileToolStripMenuItem.Size = new Size(190, 22);
-            NewFiileToolStripMenuItem.Text = "新建文件";
-            NewFiileToolStripMenuItem.Click += newFileToolStripMenuItem_Click;
+            NewFileToolStripMenuItem.Name = "NewFileToolStripMenuItem";
+            NewFileToolStripMenuItem.ShortcutKeys = Keys.Control | Keys.N;
+            NewFileToolStripMenuItem.Size = new Size(190, 22);
+            NewFileToolStripMenuItem.Text = "新建文件";
+            NewFileToolStripMenuItem.Click += newFileToolStripMenuItem_Click;
             // 
             // openFileToolStripMenuItem
             // 
@@ -320,7 +320,7 @@ namespace DravoVik
         private ToolStripStatusLabel toolStripStatusLabel1;
         private MenuStrip menuStrip1;
         private ToolStripMenuItem FileToolStripMenuItem;
-        private ToolStripMenuItem NewFiileToolStripMenuItem;
+        private ToolStripMenuItem NewFileToolStripMenuItem;
         private ToolStripMenuItem openFileToolStripMenuItem;
         private ToolStripMenuItem saveFileToolStripMenuItem;
         private ToolStripMenuItem saveAsToolStripMenuItem;

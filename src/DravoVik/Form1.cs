@@ -202,7 +202,7 @@ namespace DravoVik
         {
             // 设置菜单文本
             FileToolStripMenuItem.Text = LanguageManager.GetText("Menu_File");
-            NewFiileToolStripMenuItem.Text = LanguageManager.GetText("Menu_New");
+            NewFileToolStripMenuItem.Text = LanguageManager.GetText("Menu_New");
             openFileToolStripMenuItem.Text = LanguageManager.GetText("Menu_Open");
             saveFileToolStripMenuItem.Text = LanguageManager.GetText("Menu_Save");
             saveAsToolStripMenuItem.Text = LanguageManager.GetText("Menu_SaveAs");
